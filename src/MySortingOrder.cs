@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class MySortingOrder : MonoBehaviour
+{
+    public int Order;
+    public string OrderLayerName;
+}

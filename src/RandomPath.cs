@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class RandomPath : MonoBehaviour
+{
+    public GameObject enemy;
+    public int IdEnemy; 
+}
