@@ -24,10 +24,8 @@ public class BulletPlayer : MonoBehaviour
     CancelInvoke("SpawnDan");
   }
 
-    void Update()
+    void SpawnDan()
     {
-      // A volley spawns every frame until the win screen shows, so frame rate sets the rate of
-      // fire.
       if(!GamePlayController.Instance.isShowWin){
           IDBull = PlayerCs.Ins.id;
         // Bullets per volley by status: 1 or lower fires one of any id, 2 fires two, 3 fires

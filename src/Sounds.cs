@@ -1,0 +1,12 @@
+public enum Sounds
+{
+    Danplayer,
+    Danenemy,
+    enemydie,
+    playerdie,
+    star,
+    Ready,
+    button,
+    ulti,
+    eat
+}

@@ -1,0 +1,27 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// The engine stand-in keeps static state: the tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Starts the game at Main Menu with a save folder of its own, and finds what a test reads.</summary>
+static class Game
+{
+    public static void Start(int seed = 1)
+    {
+        Environment.SetEnvironmentVariable("SHOOTER_DATA", Directory.CreateTempSubdirectory("shooter").FullName);
+        Commands.Start(seed);
+    }
+
+    public static void Do(params string[] lines)
+    {
+        foreach (string line in lines) Assert.Equal("", Commands.Run(line));
+    }
+
+    public static GameObject Find(string name) => GameObject.Find(name);
+    public static T Get<T>(string name) => GameObject.Find(name).GetComponent<T>();
+    public static GameObject[] Tagged(string tag) => Engine.Objects.Where(go => go.activeInHierarchy && go.tag == tag).ToArray();
+}
