@@ -12,13 +12,14 @@ using UnityEngine.UI;
 /// </summary>
 public static class Commands
 {
-    /// <summary>Starts at Main Menu.</summary>
+    /// <summary>Starts at Main Menu and runs its first frame.</summary>
     public static void Start(int? seed)
     {
         Engine.Reset();
         if (seed != null) UnityEngine.Random.InitState(seed.Value);
         Scenes.Register();
         Engine.Load("Main Menu");
+        Engine.Frame();
     }
 
     public static string Run(string line)
@@ -102,7 +103,7 @@ public static class Commands
     }
 
     /// <summary>The scene's name, its active Texts, Images whose fill is below full, Buttons, and tagged
-    /// objects with their positions, counted where several share a name.</summary>
+    /// objects, counted where several share a name, with their positions where they are six at most.</summary>
     public static string Look()
     {
         var text = new StringBuilder("scene " + Engine.SceneName + "\n");
@@ -116,10 +117,8 @@ public static class Commands
         }
         foreach (IGrouping<string, GameObject> group in tagged.GroupBy(go => go.name))
         {
-            GameObject first = group.First();
-            text.Append(group.Count() > 1
-                ? $"{group.Key} [{first.tag}] x{group.Count()}\n"
-                : $"{group.Key} [{first.tag}] at {Position(first.transform.position)}\n");
+            text.Append($"{group.Key} [{group.First().tag}]" + (group.Count() > 1 ? " x" + group.Count() : ""));
+            text.Append(group.Count() > 6 ? "\n" : " at " + string.Join(" ", group.Select(go => Position(go.transform.position))) + "\n");
         }
         return text.ToString();
     }

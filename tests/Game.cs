@@ -16,6 +16,14 @@ static class Game
         Commands.Start(seed);
     }
 
+    /// <summary>Starts the level from the map, with the levels up to it open.</summary>
+    public static void Level(int level, int seed = 1)
+    {
+        Start(seed);
+        PlayerPrefs.SetInt("MaxLevel", level);
+        Do("click Play", "click " + level);
+    }
+
     public static void Do(params string[] lines)
     {
         foreach (string line in lines) Assert.Equal("", Commands.Run(line));
@@ -23,5 +31,18 @@ static class Game
 
     public static GameObject Find(string name) => GameObject.Find(name);
     public static T Get<T>(string name) => GameObject.Find(name).GetComponent<T>();
+    public static EnemyCs[] Enemies() =>
+        Engine.Objects.Where(go => go.activeInHierarchy).Select(go => go.GetComponent<EnemyCs>()).Where(e => e != null).ToArray();
+
+    /// <summary>Kills every enemy of each wave as it arrives, until the level's enemies are all gone.</summary>
+    public static void ClearWaves()
+    {
+        while (SpawnEnemyPath.Ins.tong > 0)
+        {
+            Do("wait 0.1");
+            foreach (EnemyCs enemy in Enemies()) enemy.EnemyDie();
+        }
+    }
+
     public static GameObject[] Tagged(string tag) => Engine.Objects.Where(go => go.activeInHierarchy && go.tag == tag).ToArray();
 }

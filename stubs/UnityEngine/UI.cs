@@ -69,7 +69,7 @@ namespace UnityEngine.UI
     public class ScrollRect : Behaviour
     {
         public UnityEvent<Vector2> onValueChanged = new UnityEvent<Vector2>();
-        Vector2 position = new Vector2(0, 1);
+        Vector2 position;
 
         public Vector2 normalizedPosition
         {
