@@ -22,7 +22,7 @@ public static class Scenes
     static GameObject Make(string name, Transform parent = null, params Type[] components)
     {
         var go = new GameObject(name, components);
-        if (parent != null) go.transform.SetParent(parent);
+        if (parent != null) go.transform.SetParent(parent, false);
         return go;
     }
 
@@ -349,6 +349,7 @@ public static class Scenes
             beam.size = new Vector2(0.2f + 0.2f * i, 10);
             beam.offset = new Vector2(0, 5);
             laser.gameObject.SetActive(i == 0);
+            gun3.Laser.Add(laser.gameObject);
         }
         foreach (Gun_PlayerCs gun in new Gun_PlayerCs[] { gun1, gun2, gun3 })
         {
