@@ -53,9 +53,9 @@ public static class Commands
 
     static void Frames()
     {
-        string scene = Engine.SceneName;
+        Camera camera = Camera.main;
         Engine.Frame();
-        if (Engine.SceneName != scene) Engine.Frame();
+        if (Camera.main != camera) Engine.Frame();
     }
 
     /// <summary>Clicks the active button of that name.</summary>
