@@ -100,6 +100,7 @@ public class healthBar : MonoBehaviour
 
         if (GamePlayController.Instance.cur_Health <= 0)
         {
+            ScorePlayerLost.text = PlayerCs.Ins.ScorePlayer.ToString();
             highScore.text = PlayerPrefs.GetInt("HighScore").ToString();
 
             GamePlayController.Instance.isShowGameOver = true;
@@ -162,6 +163,7 @@ public class healthBar : MonoBehaviour
         GunController.Ins.ChangeLeverGunDown();
         if (GamePlayController.Instance.cur_Health <= 0)
         {
+            ScorePlayerLost.text = PlayerCs.Ins.ScorePlayer.ToString();
             highScore.text = PlayerPrefs.GetInt("HighScore").ToString();
 
             GamePlayController.Instance.isShowGameOver = true;

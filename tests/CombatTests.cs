@@ -6,15 +6,7 @@ using Xunit;
 
 public class CombatTests
 {
-    /// <summary>Level 1 with the guns off and the ship aside, until its first wave is in place.</summary>
-    static EnemyCs FirstWave()
-    {
-        Game.Level(1);
-        GunController.Ins.ChangeGun(-1);
-        PlayerCs.Ins.transform.position = new Vector3(2.5f, -4.5f);
-        Game.Do("wait 4.1");
-        return Game.Enemies().First(enemy => enemy.flydone);
-    }
+    static EnemyCs FirstWave() => Game.FirstWave().First(enemy => enemy.flydone);
 
     static GameObject Spawn(GameObject prefab, Vector3 position) => prefab.Spawn(position, Quaternion.identity);
 
@@ -98,6 +90,7 @@ public class CombatTests
         Spawn(enemyBullet, PlayerCs.Ins.transform.position);
         Game.Do("wait 0.02");
         Assert.Equal(30, GamePlayController.Instance.cur_Health);
+        Assert.Equal(0, GunController.Ins.Gun_player[0].GetComponent<Gun_PlayerCs>().LvBull);
     }
 
     [Fact]
@@ -125,7 +118,7 @@ public class CombatTests
         Game.Do("wait 0.5");
         Assert.NotNull(Game.Find("PopupLost"));
         Assert.Null(Game.Find("Player"));
-        Assert.Equal("900", Game.Get<Text>("LostHighScore").text);
+        Assert.Equal(("120", "900"), (Game.Get<Text>("LostScore").text, Game.Get<Text>("LostHighScore").text));
     }
 
     [Fact]

@@ -24,6 +24,16 @@ static class Game
         Do("click Play", "click " + level);
     }
 
+    /// <summary>Level 1 with the guns off and the ship aside, until its first wave is in place.</summary>
+    public static EnemyCs[] FirstWave()
+    {
+        Level(1);
+        GunController.Ins.ChangeGun(-1);
+        PlayerCs.Ins.transform.position = new Vector3(2.5f, -4.5f);
+        Do("wait 4.1");
+        return Enemies();
+    }
+
     public static void Do(params string[] lines)
     {
         foreach (string line in lines) Assert.Equal("", Commands.Run(line));

@@ -46,16 +46,16 @@ public class GunTests
         Assert.Equal(health - 6 * Engine.Step * 5 * 10, enemy.healthEnemy, 2);
         Game.Do("wait 2");
         Assert.False(enemy.gameObject.activeSelf);
-        Assert.True(GunController.Ins.Gun_player[2].GetComponent<Gun3>().Laser[0].activeSelf);
+        var lasers = GunController.Ins.Gun_player[2].GetComponent<Gun3>().Laser;
+        Assert.True(lasers[0].activeSelf);
+        Game.Do("key B");
+        Assert.Equal(new[] { false, true, false }, lasers.Select(laser => laser.activeSelf));
     }
 
     [Fact]
     public void TheBossGunFiresEveryFifthOfASecondWhileItIsOn()
     {
-        Game.Level(1);
-        GunController.Ins.ChangeGun(-1);
-        PlayerCs.Ins.transform.position = new Vector3(2.5f, -4.5f);
-        Game.Do("wait 4.1");
+        Game.FirstWave();
         PlayerCs.Ins.bullet.SetActive(true);
         Game.Do("wait 1");
         Assert.InRange(Active("BossBullet(Clone)").Length, 5, 6);

@@ -8,11 +8,7 @@ public class LevelTests
     [Fact]
     public void TheLevelFileGivesTheWavesThatFlyInAlongThePathsOneAfterAnother()
     {
-        Game.Level(1);
-        GunController.Ins.ChangeGun(-1);
-        PlayerCs.Ins.transform.position = new Vector3(2.5f, -4.5f);
-        Game.Do("wait 4.1");
-        EnemyCs[] wave = Game.Enemies();
+        EnemyCs[] wave = Game.FirstWave();
         Assert.Equal(new[] { 5, 2, 6, 10 }, wave.Select(enemy => enemy.index));
         // Each enemy flies its path to its place; one of them may have left it on a sortie.
         int inPlace = Enumerable.Range(0, wave.Length).Count(i =>

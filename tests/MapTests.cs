@@ -17,8 +17,8 @@ public class MapTests
     public void TheMapShowsFortyLevelsWithLocksStarsMedalsAndTheMarker()
     {
         OpenMap(3);
-        Assert.Equal(40, ReadWriteFile.ReadList<List<LevelInfor>>("score").Count);
         List<LevelInfor> saved = ReadWriteFile.ReadList<List<LevelInfor>>("score");
+        Assert.Equal(40, saved.Count);
         saved[0].NumStar = 3;
         saved[1].NumStar = 1;
         ReadWriteFile.SaveList(saved, "score");
