@@ -37,6 +37,7 @@ static class Game
     public static void Do(params string[] lines)
     {
         foreach (string line in lines) Assert.Equal("", Commands.Run(line));
+        Assert.Equal(0, Engine.Errors);
     }
 
     public static GameObject Find(string name) => GameObject.Find(name);

@@ -30,7 +30,7 @@ namespace UnityEngine
         }
     }
 
-    public enum KeyCode { None, B, Q, S, W, Escape }
+    public enum KeyCode { B, Q, S, W, Escape }
 
     public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 

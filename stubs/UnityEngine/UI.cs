@@ -58,11 +58,9 @@ namespace UnityEngine.UI
         public UnityEvent onClick = new UnityEvent();
 
         /// <summary>A click runs onClick only when the button is enabled and its object active.</summary>
-        public bool Click()
+        public void Click()
         {
-            if (!enabled || !gameObject.activeInHierarchy) return false;
-            onClick.Invoke();
-            return true;
+            if (enabled && gameObject.activeInHierarchy) onClick.Invoke();
         }
     }
 
