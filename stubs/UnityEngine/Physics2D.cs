@@ -56,13 +56,12 @@ namespace UnityEngine
 
         internal static void Simulate(float deltaTime)
         {
-            foreach (GameObject go in Engine.objects)
-                if (go.activeInHierarchy && go.GetComponent<Rigidbody2D>() is Rigidbody2D body) body.Move(deltaTime);
             var colliders = new List<Collider2D>();
             foreach (GameObject go in Engine.objects)
                 if (go.activeInHierarchy)
                     foreach (Component c in go.components)
-                        if (c is Collider2D collider && collider.enabled) colliders.Add(collider);
+                        if (c is Rigidbody2D body) body.Move(deltaTime);
+                        else if (c is Collider2D collider && collider.enabled) colliders.Add(collider);
             var touching = new HashSet<(Collider2D, Collider2D)>();
             for (int i = 0; i < colliders.Count; i++)
                 for (int j = i + 1; j < colliders.Count; j++)
