@@ -102,8 +102,13 @@ public static class Commands
         return true;
     }
 
-    /// <summary>The scene's name, its active Texts, Images whose fill is below full, Buttons, and tagged
-    /// objects, counted where several share a name, with their positions where they are six at most.</summary>
+    /// <summary>The win popup's stars and the shield, listed while they are active.</summary>
+    static readonly string[] Shown = { "star1", "star2", "star3", "Shield" };
+
+    /// <summary>The scene's name, its active Texts, Images with their sprite's name (led by their parent's
+    /// name) or with a fill below full, Buttons, the shown objects, the level that the map's marker sits on,
+    /// and tagged objects, counted where several share a name, with their positions where they are six at
+    /// most.</summary>
     public static string Look()
     {
         var text = new StringBuilder("scene " + Engine.SceneName + "\n");
@@ -111,9 +116,13 @@ public static class Commands
         foreach (GameObject go in Engine.Objects.Where(go => go.activeInHierarchy))
         {
             if (go.GetComponent<Text>() is Text label) text.Append("text " + go.name + ": " + label.text + "\n");
-            if (go.GetComponent<Image>() is Image image && image.fillAmount < 1) text.Append("image " + go.name + ": " + image.fillAmount.ToString("0.00", CultureInfo.InvariantCulture) + "\n");
+            if (go.GetComponent<Image>() is Image image && image.sprite != null && image.sprite.name != "")
+                text.Append("image " + (go.transform.parent is Transform parent ? parent.name + "/" : "") + go.name + ": " + image.sprite.name + "\n");
+            if (go.GetComponent<Image>() is Image bar && bar.fillAmount < 1) text.Append("image " + go.name + ": " + bar.fillAmount.ToString("0.00", CultureInfo.InvariantCulture) + "\n");
             if (go.GetComponent<Button>() is Button button) text.Append("button " + go.name + (button.enabled ? "" : " (disabled)") + "\n");
             if (go.tag != "Untagged") tagged.Add(go);
+            if (Shown.Contains(go.name)) text.Append("shown " + go.name + "\n");
+            if (go.name == "planelv" && go.transform.parent != null) text.Append("planelv on level " + go.transform.parent.name + "\n");
         }
         foreach (IGrouping<string, GameObject> group in tagged.GroupBy(go => go.name))
         {

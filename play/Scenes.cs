@@ -43,7 +43,8 @@ public static class Scenes
     }
 
     static Text MakeText(string name, Transform parent = null) => Add<Text>(name, parent);
-    static Sprite Blank(float width = 1, float height = 1) => new Sprite(new Vector2(width, height));
+    /// <summary>A blank sprite named by the field that it fills, so that `look` can tell which is shown.</summary>
+    static Sprite Blank(string name, float width = 1, float height = 1) => new Sprite(new Vector2(width, height)) { name = name };
 
     static void MakeCamera()
     {
@@ -68,8 +69,8 @@ public static class Scenes
         home.BtnRate = MakeButton("Rate", null);
         home.BtnSound = MakeButton("Sound", null);
         home.BtnSound.gameObject.AddComponent<Image>();
-        home.soundOn = Blank();
-        home.soundOff = Blank();
+        home.soundOn = Blank("soundOn");
+        home.soundOff = Blank("soundOff");
         home.PopupExit = Make("PopupExit");
         var popup = home.PopupExit.AddComponent<ControlPopupBtnCsS>();
         popup.BtnYes = MakeButton("Yes", home.PopupExit.transform);
@@ -93,13 +94,13 @@ public static class Scenes
         MakeCamera();
         var levels = Add<LevelController>("Levels");
         levels.Levels = new List<ItemLevelCs>();
-        levels.StarOn = Blank();
-        levels.StarOff = Blank();
-        levels.lvlock = Blank();
-        levels.Lvopen = Blank();
-        levels.lvboss = Blank();
-        levels.lvcurrent = Blank();
-        Sprite dong = Blank(), bac = Blank(), vang = Blank();
+        levels.StarOn = Blank("StarOn");
+        levels.StarOff = Blank("StarOff");
+        levels.lvlock = Blank("lvlock");
+        levels.Lvopen = Blank("Lvopen");
+        levels.lvboss = Blank("lvboss");
+        levels.lvcurrent = Blank("lvcurrent");
+        Sprite dong = Blank("dong"), bac = Blank("bac"), vang = Blank("vang");
         for (int i = 0; i < 40; i++)
         {
             GameObject level = Make("Level", levels.transform, typeof(Image), typeof(Button));
@@ -228,7 +229,7 @@ public static class Scenes
     static GameObject Enemy(string name, string tag, float size, int score, GameObject[] danEnemy, GameObject star)
     {
         GameObject enemy = Prefab(name, tag, typeof(SpriteRenderer), typeof(PolygonCollider2D));
-        enemy.GetComponent<SpriteRenderer>().sprite = Blank(size, size);
+        enemy.GetComponent<SpriteRenderer>().sprite = Blank(name, size, size);
         enemy.GetComponent<PolygonCollider2D>().size = new Vector2(size, size);
         var enemyCs = enemy.AddComponent<EnemyCs>();
         enemyCs.DanEnemy = new List<GameObject>(danEnemy);
