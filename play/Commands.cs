@@ -116,9 +116,12 @@ public static class Commands
         foreach (GameObject go in Engine.Objects.Where(go => go.activeInHierarchy))
         {
             if (go.GetComponent<Text>() is Text label) text.Append("text " + go.name + ": " + label.text + "\n");
-            if (go.GetComponent<Image>() is Image image && image.sprite != null && image.sprite.name != "")
-                text.Append("image " + (go.transform.parent is Transform parent ? parent.name + "/" : "") + go.name + ": " + image.sprite.name + "\n");
-            if (go.GetComponent<Image>() is Image bar && bar.fillAmount < 1) text.Append("image " + go.name + ": " + bar.fillAmount.ToString("0.00", CultureInfo.InvariantCulture) + "\n");
+            if (go.GetComponent<Image>() is Image image)
+            {
+                if (image.sprite != null && image.sprite.name != "")
+                    text.Append("image " + (go.transform.parent is Transform parent ? parent.name + "/" : "") + go.name + ": " + image.sprite.name + "\n");
+                if (image.fillAmount < 1) text.Append("image " + go.name + ": " + image.fillAmount.ToString("0.00", CultureInfo.InvariantCulture) + "\n");
+            }
             if (go.GetComponent<Button>() is Button button) text.Append("button " + go.name + (button.enabled ? "" : " (disabled)") + "\n");
             if (go.tag != "Untagged") tagged.Add(go);
             if (Shown.Contains(go.name)) text.Append("shown " + go.name + "\n");
