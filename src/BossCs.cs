@@ -4,7 +4,7 @@ using UnityEngine.UI;
 /// <summary>
 /// Boss enemy: keeps its own health-bar instance, fires level-dependent bullet volleys on fixed
 /// timers and loses health to each player bullet. At zero health it awards ScoreValue and destroys
-/// itself.
+/// itself and its bar.
 /// </summary>
 public class BossCs : MonoBehaviour
 {
@@ -156,6 +156,8 @@ public class BossCs : MonoBehaviour
 
     void SubtractionHealthBoss()
     {
+        // Destroy waits for the end of the frame, so later hits in that frame find the boss dead.
+        if (health_Boss <= 0) return;
         // Each hit removes scoreDan. With max 100 and scoreDan 10, three hits leave 70 and a fill
         // of 0.7.
         health_Boss -= DanControler.Instance.scoreDan;
@@ -168,6 +170,7 @@ public class BossCs : MonoBehaviour
             // includes this boss.
             PlayerCs.Ins.ScorePlayer += ScoreValue;
             healthBar.Instance.ShowDiem();
+            Destroy(mauboss.gameObject);
             Destroy(gameObject);
         }
     }

@@ -27,6 +27,8 @@ public class EnemyCs : MonoBehaviour {
     float rand1 = 0.5f, rand2 = -0.5f;
     public float healthEnemy;
     public bool flydone;
+    // True while this enemy holds the shared FlyAuto flag.
+    bool flying;
     private Image Barboss;
     private Vector3 oldPos;
     public List<GameObject> LstGroupBull;
@@ -57,6 +59,7 @@ public class EnemyCs : MonoBehaviour {
         scoreEnemy =10+ (PlayerPrefs.GetInt("levelgame") ) ;
         checkDie = false;
         flydone = false;
+        flying = false;
     }
     public void EnemyMove(Vector3 enPost,int group, int pathindex,float duration) {
         // Kills tweens left over from this object's previous life in the pool before new movement
@@ -156,13 +159,15 @@ public class EnemyCs : MonoBehaviour {
             dura = 3.2f;
         }
         if(flydone) {
-            flydone = false;
             if(GamePlayController.Instance.FlyAuto) {
+                flydone = false;
                 GamePlayController.Instance.FlyAuto = false;
+                flying = true;
                 _trans.DOPath(GamePlayController.Instance.LstPathsAuto[1], dura, PathType.CatmullRom,
                                                    PathMode.Full3D, 1).OnComplete(() => {
                                                        _trans.DOMove(oldPos, 2f).OnComplete(() => {
                                                            GamePlayController.Instance.FlyAuto = true;
+                                                           flying = false;
                                                            Invoke(nameof(Reflydone), 3f);
                                                        });
 
@@ -473,9 +478,9 @@ public class EnemyCs : MonoBehaviour {
             GamePlayController.Instance.ShowWin();
         }
         CancelInvoke("SpawnBulletEnemy");
-        // The shared sortie flag is released here, because an enemy that dies during a sortie
-        // never reaches the callback that would release it.
-        GamePlayController.Instance.FlyAuto = true;
+        // An enemy that dies during its sortie never reaches the callback that would release the
+        // shared sortie flag, so it is released here.
+        if (flying) GamePlayController.Instance.FlyAuto = true;
         flydone = false;
         // Recycling disables the object, so OnDisable then stops every invoke and bullet group.
         gameObject.Recycle();

@@ -226,6 +226,7 @@ public class GamePlayController : MonoBehaviour
         }
         else
         {
+            DeleteAllChild();
             SceneManager.LoadScene("MapLevel");
 
         }

@@ -25,6 +25,7 @@ public class HomeButton : MonoBehaviour
         }
         else if (AudioListener.volume == 0)
         {
+            isVolum = true;
             Image soundOFF = BtnSound.GetComponent<Image>();
             soundOFF.sprite = soundOff;
         }

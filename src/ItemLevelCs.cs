@@ -60,11 +60,16 @@ public class ItemLevelCs : MonoBehaviour
     }
 
     /// <summary>
-    /// numStar is expected to be 0..3. The first numStar are lit and the rest unlit. 0 leaves the
-    /// box unchanged, and above 3 throws.
+    /// numStar is expected to be -1..3. -1 (locked) hides the stars as LockAll does. The first
+    /// numStar are lit and the rest unlit. 0 leaves the box unchanged, and above 3 throws.
     /// </summary>
     public void SetStar(int numStar)
     {
+        if (numStar < 0)
+        {
+            LockAll();
+            return;
+        }
         for (int i = 0; i < numStar; i++)
         {
             Stars[i].sprite = LevelController.Instance.StarOn;

@@ -164,6 +164,12 @@ public class LevelController : MonoBehaviour
     void AddLstItemLv(int index, Transform trans)
     {
         var item = trans.GetComponent<ItemLevelCs>();
+        // A saved list shorter than the map gets locked entries for the levels it lacks.
+        if (index == LevelsInfor.Count)
+        {
+            LevelsInfor.Add(new LevelInfor());
+            SaveLevelInfor();
+        }
 
         if (LevelsInfor[index].NumStar >= 0)
         {

@@ -15,7 +15,7 @@ public class ReadWriteFile
         {
 
             BinaryFormatter formatter = new BinaryFormatter();
-            FileStream file = File.Create(Application.persistentDataPath + "/" + fileName + defaultExtention);
+            using FileStream file = File.Create(Application.persistentDataPath + "/" + fileName + defaultExtention);
             formatter.Serialize(file, data);
 
             file.Close();
@@ -33,7 +33,7 @@ public class ReadWriteFile
         if (File.Exists(Application.persistentDataPath + "/" + fileName + defaultExtention))
         {
             BinaryFormatter formatter = new BinaryFormatter();
-            FileStream file = File.Open(Application.persistentDataPath + "/" + fileName + defaultExtention, FileMode.Open);
+            using FileStream file = File.Open(Application.persistentDataPath + "/" + fileName + defaultExtention, FileMode.Open);
 
             T data = (T)formatter.Deserialize(file);
 

@@ -31,6 +31,8 @@ public class healthBar : MonoBehaviour
     public bool statusBaoVe;
 
     public GameObject Baoveobj;
+    /// <summary>Shields still running; only the last to end hides the shield.</summary>
+    int khien;
     /// <summary>
     /// -1 means idle. A death sets 0.5, and Update counts down to the popup and player destruction
     /// once.
@@ -140,7 +142,8 @@ public class healthBar : MonoBehaviour
         this.GetComponent<CircleCollider2D>().enabled = false;
         yield return new WaitForSeconds(5f);
         animator.Play("player");
-        this.GetComponent<CircleCollider2D>().enabled = true;
+        // A shield raised meanwhile keeps the collider off until it ends.
+        this.GetComponent<CircleCollider2D>().enabled = !Baoveobj.activeSelf;
     }
 
     void PlayerChamDanEnemy(Collider2D other)
@@ -221,10 +224,13 @@ public class healthBar : MonoBehaviour
 
     IEnumerator ShowKhien()
     {
+        khien++;
         Baoveobj.SetActive(true);
         // For 5 s no trigger reaches this collider.
         this.GetComponent<CircleCollider2D>().enabled = false;
         yield return new WaitForSeconds(5f);
+        // A shield raised meanwhile runs on and ends it.
+        if (--khien > 0) yield break;
         Baoveobj.SetActive(false);
         this.GetComponent<CircleCollider2D>().enabled = true;
     }

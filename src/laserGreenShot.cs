@@ -2,10 +2,10 @@ using UnityEngine;
 
 public class laserGreenShot : MonoBehaviour
 {
-    // Start is called before the first frame update
-    void Start()
+    // OnEnable runs again each time the pool spawns the shot
+    void OnEnable()
     {
-        // Returns to the pool 0.3 s after Start.
+        // Returns to the pool 0.3 s after each spawn.
         Invoke("Destroyobj", 0.3f);
 
     }

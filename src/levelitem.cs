@@ -23,7 +23,7 @@ public class levelitem : MonoBehaviour
         this.GetComponent<Button>().onClick.AddListener(itemlevelclick);
         num = LevelControler.index;
         MaxLevel = PlayerPrefs.GetInt("MaxLevel");
-        int level = PlayerPrefs.GetInt("levelgame");
+        int level = transform.GetSiblingIndex() + 1;
         if (level <= MaxLevel)
         {
             int scoreLevel = PlayerPrefs.GetInt("ScoreLevel" + level.ToString());
@@ -32,7 +32,7 @@ public class levelitem : MonoBehaviour
             {
                 star3.SetActive(true);
             }
-            else if (scoreLevel >= 300 && scoreLevel < 500)
+            else if (scoreLevel >= 300 && scoreLevel < 1000)
             {
                 star2.SetActive(true);
                 star1.SetActive(false);

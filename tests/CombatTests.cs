@@ -35,6 +35,8 @@ public class CombatTests
         Assert.Equal("150", Game.Get<Text>("Score").text);
         Assert.Equal((3, 11), (SpawnEnemyPath.Ins.dem, SpawnEnemyPath.Ins.tong));
         Assert.True(Drops() > dropped);
+        Game.Do("wait 0.3");
+        Assert.Null(Game.Find("ExplosionDan(Clone)"));
     }
 
     [Fact]
@@ -137,8 +139,11 @@ public class CombatTests
         }
         Assert.NotNull(diver);
         Assert.False(GamePlayController.Instance.FlyAuto);
-        Game.Do("wait 8");
-        Assert.True(GamePlayController.Instance.FlyAuto);
-        Assert.True((places[System.Array.IndexOf(wave, diver)] - diver.transform.position).magnitude < 0.01f);
+        Vector3 home = places[System.Array.IndexOf(wave, diver)];
+        for (int frame = 0; frame < 480 && !GamePlayController.Instance.FlyAuto; frame++) Game.Do("wait 0.0166");
+        Assert.True((home - diver.transform.position).magnitude < 0.01f);
+        Game.Do("wait 2.1");
+        Assert.True((home - diver.transform.position).magnitude < 0.01f);
+        Assert.False(GamePlayController.Instance.FlyAuto);
     }
 }

@@ -21,8 +21,9 @@ public class MapTests
         Assert.Equal(40, saved.Count);
         saved[0].NumStar = 3;
         saved[1].NumStar = 1;
-        ReadWriteFile.SaveList(saved, "score");
+        ReadWriteFile.SaveList(saved.GetRange(0, 2), "score");
         Game.Do("click Back", "click Play");
+        Assert.Equal(40, ReadWriteFile.ReadList<List<LevelInfor>>("score").Count);
 
         LevelController map = LevelController.Instance;
         Assert.Equal(Enumerable.Range(1, 40).Select(i => i.ToString()), map.Levels.Select(level => level.name));
@@ -35,6 +36,8 @@ public class MapTests
         Assert.Same(map.Levels[1].dong, map.Levels[1].box.GetComponent<Image>().sprite);
         Assert.False(map.Levels[2].Stars[0].gameObject.activeSelf);
         Assert.Equal("3", Game.Find("planelv").transform.parent.name);
+        map.UpdateLevel();
+        Assert.False(map.Levels[2].Stars[0].gameObject.activeSelf);
     }
 
     [Fact]

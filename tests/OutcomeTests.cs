@@ -139,6 +139,20 @@ public class OutcomeTests
         Game.Do("click Protect");
         Assert.False(Game.Get<Button>("Protect").enabled);
         Assert.Equal(0, PlayerPrefs.GetInt("Itemprotect"));
+
+        Game.Do("wait 3");
+        healthBar.Instance.Showprotected();
+        Game.Do("wait 3");
+        Assert.NotNull(Game.Find("Shield"));
+        Game.Do("wait 2.1");
+        Assert.Null(Game.Find("Shield"));
+        bullet.Spawn(PlayerCs.Ins.transform.position, Quaternion.identity);
+        Game.Do("wait 1");
+        healthBar.Instance.Showprotected();
+        Game.Do("wait 4.5");
+        Assert.False(PlayerCs.Ins.GetComponent<CircleCollider2D>().enabled);
+        Game.Do("wait 0.6");
+        Assert.True(PlayerCs.Ins.GetComponent<CircleCollider2D>().enabled);
     }
 
     [Fact]

@@ -177,6 +177,7 @@ namespace UnityEngine
         public Transform parent => parentTransform;
         public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
+        public int GetSiblingIndex() => parentTransform.children.IndexOf(this);
 
         public Transform Find(string name)
         {
