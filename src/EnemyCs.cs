@@ -122,7 +122,7 @@ public class EnemyCs : MonoBehaviour {
             _trans.position = SpawnEnemyPath.Ins.gameObject.transform.position;
             // A random path time of 1.6 to 4 seconds makes enemies on the same path arrive at
             // different moments.
-            _trans.DOPath(GamePlayController.Instance.Path2(group, pathindex), Random.Range(1.6f, 4f), PathType.CatmullRom,
+            _trans.DOPath(GamePlayController.Instance.GetPath(group, pathindex), Random.Range(1.6f, 4f), PathType.CatmullRom,
                PathMode.Full3D, 1).OnComplete(() => {
                    // This position is saved so FlyRandom can bring the enemy back to it after a
                    // sortie.

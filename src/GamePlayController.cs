@@ -110,7 +110,7 @@ public class GamePlayController : MonoBehaviour
         #region get data
         VGroup = new List<List<Vector3[]>>();
         // Child order sets indices: each child of PathsEnemy is a group, and each grandchild is a
-        // path read by Path2(group, path). Every grandchild needs a DOTweenPath, or GetComponent
+        // path read by GetPath(group, path). Every grandchild needs a DOTweenPath, or GetComponent
         // returns null and this throws.
         Transform Parent = GameObject.Find("PathsEnemy").transform;
 
@@ -187,7 +187,7 @@ public class GamePlayController : MonoBehaviour
     /// <summary>
     /// Indexes group first, then path. Indices outside the cached lists throw.
     /// </summary>
-    public Vector3[] Path2(int group, int path)
+    public Vector3[] GetPath(int group, int path)
     {
         return VGroup[group][path];
     }

@@ -39,7 +39,7 @@ public class PlayerCs : MonoBehaviour
   public   GameObject bullet;
     public int IdGun;
     public int HeartNum;
-    Vector3 abc;
+    Vector3 targetPos;
     void Awake()
     {
         Ins = this;
@@ -73,8 +73,8 @@ public class PlayerCs : MonoBehaviour
             if (
                 (PlayerPos.x < _maxX && PlayerPos.x > -_maxX) && (PlayerPos.y < _maxY - 0.5f && PlayerPos.y > -_maxY + 0.3f) )
             {
-                abc = PlayerPos;
-                this.transform.position = Vector2.Lerp(transform.position, abc, Time.deltaTime * speed);
+                targetPos = PlayerPos;
+                this.transform.position = Vector2.Lerp(transform.position, targetPos, Time.deltaTime * speed);
             }
             oldPos = curpos;
 
@@ -98,8 +98,8 @@ public class PlayerCs : MonoBehaviour
                 if (
                     (PlayerPos.x < _maxX && PlayerPos.x > -_maxX) && (PlayerPos.y < _maxY - 0.5f && PlayerPos.y > -_maxY + 0.3f))
                 {
-                    abc = PlayerPos;
-                    this.transform.position = Vector2.Lerp(transform.position, abc, Time.deltaTime * speed);
+                    targetPos = PlayerPos;
+                    this.transform.position = Vector2.Lerp(transform.position, targetPos, Time.deltaTime * speed);
                 }
                 oldPos = curpos;
               

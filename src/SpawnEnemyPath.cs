@@ -36,11 +36,11 @@ public class SpawnEnemyPath : MonoBehaviour
         // ELChek counts endless-mode picks since the last level that was a multiple of 5. See
         // RandomM.
         ELChek = 0;
-        foreach (var VARIABLE in GamePlayController.Instance.listInt)
+        foreach (var wave in GamePlayController.Instance.listInt)
         {
             // tong is the enemy total over all waves. At zero or below, the level ends or, in
             // endless mode, another level is loaded.
-            tong += VARIABLE.Count;
+            tong += wave.Count;
         }
 
         width = enemy.GetComponent<SpriteRenderer>().sprite.bounds.size.x;
@@ -104,9 +104,9 @@ public class SpawnEnemyPath : MonoBehaviour
                 RandomM();
                 GamePlayController.Instance.listInt.Clear();
                 GamePlayController.Instance.ReadDataListEL();
-                foreach (var VARIABLE in GamePlayController.Instance.listInt)
+                foreach (var wave in GamePlayController.Instance.listInt)
                 {
-                    tong += VARIABLE.Count;
+                    tong += wave.Count;
                 }
             }
         }

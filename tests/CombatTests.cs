@@ -128,7 +128,7 @@ public class CombatTests
     {
         FirstWave();
         EnemyCs[] wave = Game.Enemies();
-        Vector3[] places = wave.Select((enemy, i) => GamePlayController.Instance.Path2(SpawnEnemyPath.Ins.grouppath, i).Last()).ToArray();
+        Vector3[] places = wave.Select((enemy, i) => GamePlayController.Instance.GetPath(SpawnEnemyPath.Ins.grouppath, i).Last()).ToArray();
         EnemyCs diver = null;
         for (int frame = 0; frame < 600 && diver == null; frame++)
         {

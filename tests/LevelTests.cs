@@ -12,7 +12,7 @@ public class LevelTests
         Assert.Equal(new[] { 5, 2, 6, 10 }, wave.Select(enemy => enemy.index));
         // Each enemy flies its path to its place; one of them may have left it on a sortie.
         int inPlace = Enumerable.Range(0, wave.Length).Count(i =>
-            (GamePlayController.Instance.Path2(SpawnEnemyPath.Ins.grouppath, i).Last() - wave[i].transform.position).magnitude < 0.01f);
+            (GamePlayController.Instance.GetPath(SpawnEnemyPath.Ins.grouppath, i).Last() - wave[i].transform.position).magnitude < 0.01f);
         Assert.InRange(inPlace, wave.Length - 1, wave.Length);
         Game.Do("wait 2");
         Assert.Equal(4, Game.Enemies().Length);
