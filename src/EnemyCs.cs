@@ -77,7 +77,7 @@ public class EnemyCs : MonoBehaviour {
                 // cannot be hit while flying in.
                 GetComponent<PolygonCollider2D>().enabled = true;
                 // A loop count of -1 repeats the path forever, and only DOKill in EnemyMove,
-                // MoveHorizontal or EnemyDie stops it.
+                // MoveDown or EnemyDie stops it.
                 _trans.DOPath(GamePlayController.Instance.LstPathsBoss[Random.Range(0, GamePlayController.Instance.LstPathsBoss.Count)], 10, PathType.CatmullRom, PathMode.Full3D,-1).SetLoops(-1, LoopType.Restart);
                 GamePlayController.Instance.thanhmauBoss.SetActive(true);
                 PlayerCs.Ins.bullet.SetActive(true);
@@ -179,7 +179,7 @@ public class EnemyCs : MonoBehaviour {
     public void Reflydone() {
         flydone = true;
     }
-    public void MoveVerticle() {
+    public void MoveSideways() {
         int randomV = Random.Range(0, 2);
         if (randomV == 0) {
             _trans.DOMove(transform.position + new Vector3(rand1, 0, 0), 3f).SetLoops(-1, LoopType.Yoyo);
@@ -188,9 +188,9 @@ public class EnemyCs : MonoBehaviour {
             _trans.DOMove(transform.position + new Vector3(rand2, 0, 0), 3f).SetLoops(-1, LoopType.Yoyo);
         }
         // After 15 seconds of side-to-side drift, the enemy leaves downward.
-        Invoke(nameof(MoveHorizontal), 15);
+        Invoke(nameof(MoveDown), 15);
     }
-    public void MoveHorizontal() {
+    public void MoveDown() {
         _trans.DOKill();
         // Moving 8 units down ends in EnemyDie, so leaving this way still updates the counters and
         // still grants score and an item.
@@ -491,7 +491,7 @@ public class EnemyCs : MonoBehaviour {
             LstGroupBull[i].SetActive(false);
             LstGroupBull[i].GetComponent<UbhShotCtrl>().StopShotRoutine();
         }
-        // This cancels all invokes, including FlyRandom, Reflydone and MoveHorizontal, so none of
+        // This cancels all invokes, including FlyRandom, Reflydone and MoveDown, so none of
         // them run on a pooled object.
         CancelInvoke();
         if(index == 13 || index == 14 || index == 15 || index == 16 || index == 17 || index == 18 || index == 19 || index == 20) {
