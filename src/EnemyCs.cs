@@ -401,7 +401,7 @@ public class EnemyCs : MonoBehaviour {
     public void setHealthBar(float myHealth) {
         // The bar is looked up by name on each call, so an object named healthBarBoss with an
         // Image must exist whenever a boss takes damage.
-        Barboss = GameObject.Find("healthBarBoss").gameObject.GetComponent<Image>();
+        Barboss = GameObject.Find("healthBarBoss").GetComponent<Image>();
         Barboss.fillAmount = myHealth;
        
     }

@@ -304,7 +304,7 @@ public class GamePlayController : MonoBehaviour
                 print("abcdef");
 
             }
-            ReadWriteFile.SaveList<List<LevelInfor>>(lstLevelInfor, "score");
+            ReadWriteFile.SaveList(lstLevelInfor, "score");
 
             if (PlayerCs.Ins.ScorePlayer > PlayerPrefs.GetInt("HighScore"))
             {
@@ -332,7 +332,7 @@ public class GamePlayController : MonoBehaviour
     {
         listInt = new List<List<int>>();
         TextAsset file = Resources.Load("level" + levelgame) as TextAsset;
-        string[] allData = (file).text.Split('-');
+        string[] allData = file.text.Split('-');
 
         //List item
         foreach (string data in allData)
@@ -354,7 +354,7 @@ public class GamePlayController : MonoBehaviour
     {
         listInt = new List<List<int>>();
         TextAsset file = Resources.Load("level" + levelel) as TextAsset;
-        string[] allData = (file).text.Split('-');
+        string[] allData = file.text.Split('-');
 
         //List item
         foreach (string data in allData)
@@ -386,7 +386,7 @@ public class GamePlayController : MonoBehaviour
         {
             Transform child = Trans.GetChild(0);
             child.SetParent(null);
-            child.Recycle<Transform>();
+            child.Recycle();
         }
     }
 

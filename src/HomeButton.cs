@@ -20,14 +20,12 @@ public class HomeButton : MonoBehaviour
         Time.timeScale = 1;
         if (AudioListener.volume == 1)
         {
-            Image soundON = BtnSound.GetComponent<Image>();
-            soundON.sprite = soundOn;
+            BtnSound.GetComponent<Image>().sprite = soundOn;
         }
         else if (AudioListener.volume == 0)
         {
             isVolum = true;
-            Image soundOFF = BtnSound.GetComponent<Image>();
-            soundOFF.sprite = soundOff;
+            BtnSound.GetComponent<Image>().sprite = soundOff;
         }
         BtnRate.onClick.AddListener(ActionBtnRateClick);
 
@@ -69,8 +67,7 @@ public class HomeButton : MonoBehaviour
             isVolum = true;
             AudioListener.pause = true;
             AudioListener.volume = 0;
-            Image soundOFF = BtnSound.GetComponent<Image>();
-            soundOFF.sprite = soundOff;
+            BtnSound.GetComponent<Image>().sprite = soundOff;
 
         }
         else
@@ -78,8 +75,7 @@ public class HomeButton : MonoBehaviour
             isVolum = false;
             AudioListener.pause = false;
             AudioListener.volume = 1;
-            Image soundON = BtnSound.GetComponent<Image>();
-            soundON.sprite = soundOn;
+            BtnSound.GetComponent<Image>().sprite = soundOn;
 
 
         }

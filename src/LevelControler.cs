@@ -26,7 +26,7 @@ public class LevelControler : MonoBehaviour
         {
 
             tfChild.name = index.ToString();
-            tfChild.GetChild(4).GetComponent<UnityEngine.UI.Text>().text = index.ToString();
+            tfChild.GetChild(4).GetComponent<Text>().text = index.ToString();
             if (index > PlayerPrefs.GetInt("MaxLevel", 1))
             {
                 tfChild.GetComponent<Image>().sprite = lvLock;

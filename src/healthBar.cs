@@ -80,7 +80,7 @@ public class healthBar : MonoBehaviour
         {
             timeDelay = -1;
             popUpLost.SetActive(true);
-            Destroy(player.gameObject);
+            Destroy(player);
         }
 
     }

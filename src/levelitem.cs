@@ -50,12 +50,12 @@ public class levelitem : MonoBehaviour
 
         print("click");
         MaxLevel = PlayerPrefs.GetInt("MaxLevel", 1);
-        if (System.Convert.ToInt32(name) <= MaxLevel)
+        if (Convert.ToInt32(name) <= MaxLevel)
         {
             Time.timeScale = 1;
             ManagerSound.Ins.PlaySoundButton();
             PlayerPrefs.SetInt("statusDan", 1);
-            PlayerPrefs.SetInt("levelgame", System.Convert.ToInt32(name));
+            PlayerPrefs.SetInt("levelgame", Convert.ToInt32(name));
             SceneManager.LoadScene("Lever1");
         }
 
